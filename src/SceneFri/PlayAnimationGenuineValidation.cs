@@ -46,6 +46,7 @@ namespace Assets.Scripts.SceneFri
            
             m_LightSource.SetActive(true);
             Counts=1;
+            times = 0;
         }
           float times;
         void Update()
@@ -62,8 +63,7 @@ namespace Assets.Scripts.SceneFri
                 else if (Counts == 1)
                 {
                     // Step 1 adds one frame's time and advances in that same frame while times is
-                    // under 2. times is never reset, so once its total reaches 2, step 1 no longer
-                    // advances.
+                    // under 2; PlayAnima resets times, so every tap passes through.
                     if (times < 2.0f)
                     {
                         times += Time.deltaTime;

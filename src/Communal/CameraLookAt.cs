@@ -234,8 +234,10 @@ using UnityEngine;
         public void InitializeCamera()
         {
             // Rebuilds the starting view from the values saved in Start and needs m_target to be
-            // set. Only the transform is written; m_x, m_y and m_distance keep their values, and
-            // each LateUpdate with a target places the camera from them again.
+            // set. The orbit values go back too, so each LateUpdate keeps the camera there.
+            m_y = m_initRotation.x;
+            m_x = m_initRotation.y;
+            m_distance = m_initDistance;
             Quaternion rotation = Quaternion.Euler(m_initRotation);
             Vector3 position = rotation * new Vector3(0.0F, 0.0F, -m_initDistance) + m_target.position;
             transform.rotation = rotation;

@@ -21,14 +21,11 @@ namespace cn.sharesdk.unity3d
     public enum ContentType
     {
         Auto = 0,
-        Text = 1,
-        Image = 2,
-        Webpage = 4
+        Image = 2
     }
 
     public enum ResponseState
     {
-        Begin = 0,
         Success = 1,
         Fail = 2,
         Cancel = 3

@@ -41,7 +41,6 @@ namespace UnityEngine
         public float normalizedTime
         {
             get { return time / length; }
-            set { time = value * length; }
         }
 
         internal bool playing

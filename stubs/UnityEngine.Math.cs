@@ -83,11 +83,6 @@ namespace UnityEngine
             return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z);
         }
 
-        public static float Distance(Vector3 a, Vector3 b)
-        {
-            return (a - b).magnitude;
-        }
-
         public override string ToString()
         {
             return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ")";

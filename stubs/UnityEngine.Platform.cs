@@ -121,10 +121,7 @@ namespace UnityEngine
 
     public enum FullScreenMovieControlMode
     {
-        Full,
-        Minimal,
-        CancelOnInput,
-        Hidden
+        CancelOnInput
     }
 
     public static class Handheld
@@ -166,10 +163,7 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
-        Moved,
-        Stationary,
-        Ended,
-        Canceled
+        Moved
     }
 
     public struct Touch

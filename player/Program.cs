@@ -26,7 +26,14 @@ namespace Player
             string line;
             while (!quit && (line = Console.ReadLine()) != null)
             {
-                Run(line);
+                try
+                {
+                    Run(line);
+                }
+                catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is ArgumentException)
+                {
+                    Console.WriteLine("cannot read \"" + line + "\": " + e.Message);
+                }
             }
         }
 
@@ -43,38 +50,35 @@ namespace Player
             switch (words[0])
             {
                 case "click":
-                    Button button = Find(rest) ? Find(rest).GetComponent<Button>() : null;
-                    if (!button)
+                    Button button = Active<Button>(rest);
+                    if (button == null)
                     {
-                        Console.WriteLine("no active button " + rest);
                         return;
                     }
                     button.onClick.Invoke();
                     break;
                 case "tap":
-                    if (!Send(rest, "OnMouseUpAsButton"))
+                    Transform tapped = Active<Transform>(rest);
+                    if (tapped == null)
                     {
                         return;
                     }
+                    Send(tapped.gameObject, "OnMouseUpAsButton");
                     break;
                 case "trigger":
-                    Collider other = Find(last) ? Find(last).GetComponent<Collider>() : null;
-                    if (!other)
-                    {
-                        Console.WriteLine("no active collider " + last);
-                        return;
-                    }
-                    if (!Send(words[1], "OnTriggerEnter", other))
+                    Transform trigger = Active<Transform>(words[1]);
+                    Collider other = Active<Collider>(last);
+                    if (trigger == null || other == null)
                     {
                         return;
                     }
+                    Send(trigger.gameObject, "OnTriggerEnter", other);
                     break;
                 case "found":
                 case "lost":
-                    TrackableBehaviour trackable = Find(rest) ? Find(rest).GetComponent<TrackableBehaviour>() : null;
-                    if (!trackable)
+                    TrackableBehaviour trackable = Active<TrackableBehaviour>(rest);
+                    if (trackable == null)
                     {
-                        Console.WriteLine("no image target " + rest);
                         return;
                     }
                     trackable.SetStatus(words[0] == "found" ? TrackableBehaviour.Status.TRACKED : TrackableBehaviour.Status.NOT_FOUND);
@@ -103,28 +107,25 @@ namespace Player
                     Input.axes["Mouse ScrollWheel"] = Number(words[1]);
                     break;
                 case "swipe":
-                    if (!Find(words[1]))
-                    {
-                        Console.WriteLine("no active object " + words[1]);
-                        return;
-                    }
-                    Swipe(Find(words[1]), Number(words[2]));
-                    break;
                 case "move":
-                    if (!Find(words[1]))
-                    {
-                        Console.WriteLine("no active object " + words[1]);
-                        return;
-                    }
-                    Find(words[1]).transform.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
-                    break;
                 case "send":
-                    if (!Find(words[1]))
+                    Transform target = Active<Transform>(words[1]);
+                    if (target == null)
                     {
-                        Console.WriteLine("no active object " + words[1]);
                         return;
                     }
-                    Find(words[1]).SendMessage(words[2], words.Length > 3 ? words[3] : null);
+                    if (words[0] == "swipe")
+                    {
+                        Swipe(target.gameObject, Number(words[2]));
+                    }
+                    else if (words[0] == "move")
+                    {
+                        target.position = new Vector3(Number(words[2]), Number(words[3]), Number(words[4]));
+                    }
+                    else
+                    {
+                        target.gameObject.SendMessage(words[2], words.Length > 3 ? words[3] : null);
+                    }
                     break;
                 case "wait":
                     for (int i = (int)Math.Round(Number(words[1]) * 30); i > 1; i--)
@@ -146,9 +147,16 @@ namespace Player
             Input.Reset();
         }
 
-        static GameObject Find(string name)
+        /// <summary>The component T on the active object NAME; when there is none, says so.</summary>
+        static T Active<T>(string name) where T : Component
         {
-            return GameObject.Find(name);
+            GameObject o = GameObject.Find(name);
+            T found = o ? o.GetComponent<T>() : null;
+            if (found == null)
+            {
+                Console.WriteLine("no active " + typeof(T).Name + " " + name);
+            }
+            return found;
         }
 
         static float Number(string word)
@@ -156,15 +164,9 @@ namespace Player
             return float.Parse(word, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Calls the method on every enabled script of the active object NAME.</summary>
-        static bool Send(string name, string method, params object[] args)
+        /// <summary>Calls the method on every enabled script of the object.</summary>
+        static void Send(GameObject o, string method, params object[] args)
         {
-            GameObject o = Find(name);
-            if (!o)
-            {
-                Console.WriteLine("no active object " + name);
-                return false;
-            }
             foreach (MonoBehaviour b in o.GetComponents<MonoBehaviour>())
             {
                 if (b.enabled)
@@ -172,7 +174,6 @@ namespace Player
                     Engine.Call(b, method, args);
                 }
             }
-            return true;
         }
 
         static void Swipe(GameObject o, float dx)

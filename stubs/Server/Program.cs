@@ -1,3 +1,5 @@
+// Starts the replacement for the update, config and activation servers (ReplacementServer) on
+// 127.0.0.1: Server <port> [dataDir]. The activation route always refuses.
 using System;
 using System.Threading;
 

@@ -136,6 +136,22 @@ namespace Player
                 case "show":
                     Show();
                     return;
+                case "pose":
+                    Transform posed = Active<Transform>(rest);
+                    if (posed == null)
+                    {
+                        return;
+                    }
+                    Renderer renderer = posed.GetComponent<Renderer>();
+                    Vector3 at = posed.position, turned = posed.eulerAngles;
+                    string pose = posed.name + " at " + Numbers(at.x, at.y, at.z) + " turned " + Numbers(turned.x, turned.y, turned.z);
+                    if (renderer && renderer.material != null)
+                    {
+                        Vector2 offset = renderer.material.GetTextureOffset("_MainTex");
+                        pose += " offset " + Numbers(offset.x, offset.y);
+                    }
+                    Console.WriteLine(pose);
+                    return;
                 case "quit":
                     quit = true;
                     return;
@@ -162,6 +178,11 @@ namespace Player
         static float Number(string word)
         {
             return float.Parse(word, CultureInfo.InvariantCulture);
+        }
+
+        static string Numbers(params float[] values)
+        {
+            return "(" + string.Join(", ", Array.ConvertAll(values, f => f.ToString("0.00", CultureInfo.InvariantCulture))) + ")";
         }
 
         /// <summary>Calls the method on every enabled script of the object.</summary>

@@ -145,7 +145,7 @@ namespace Player
                     Renderer renderer = posed.GetComponent<Renderer>();
                     Vector3 at = posed.position, turned = posed.eulerAngles;
                     string pose = posed.name + " at " + Numbers(at.x, at.y, at.z) + " turned " + Numbers(turned.x, turned.y, turned.z);
-                    if (renderer && renderer.material != null)
+                    if (renderer)
                     {
                         Vector2 offset = renderer.material.GetTextureOffset("_MainTex");
                         pose += " offset " + Numbers(offset.x, offset.y);

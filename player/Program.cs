@@ -16,7 +16,6 @@ namespace Player
     public static class Program
     {
         static bool quit;
-        static float spread = 200f;
 
         public static void Main(string[] args)
         {
@@ -96,12 +95,9 @@ namespace Player
                     Input.axes["Mouse Y"] = Number(words[2]);
                     break;
                 case "pinch":
-                    spread += Number(words[1]);
-                    Input.touches = new[]
-                    {
-                        new Touch { phase = TouchPhase.Moved, position = new Vector2(960 - spread / 2, 540) },
-                        new Touch { phase = TouchPhase.Moved, position = new Vector2(960 + spread / 2, 540) }
-                    };
+                    Input.touches = Fingers(TouchPhase.Began, 200f);
+                    Engine.Frame();
+                    Input.touches = Fingers(TouchPhase.Moved, 200f + Number(words[1]));
                     break;
                 case "scroll":
                     Input.axes["Mouse ScrollWheel"] = Number(words[1]);
@@ -183,6 +179,16 @@ namespace Player
         static string Numbers(params float[] values)
         {
             return "(" + string.Join(", ", Array.ConvertAll(values, f => f.ToString("0.00", CultureInfo.InvariantCulture))) + ")";
+        }
+
+        /// <summary>Two fingers on the screen's middle row, SPREAD pixels apart.</summary>
+        static Touch[] Fingers(TouchPhase phase, float spread)
+        {
+            return new[]
+            {
+                new Touch { phase = phase, position = new Vector2(960 - spread / 2, 540) },
+                new Touch { phase = phase, position = new Vector2(960 + spread / 2, 540) }
+            };
         }
 
         /// <summary>Calls the method on every enabled script of the object.</summary>

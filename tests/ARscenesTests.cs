@@ -478,6 +478,7 @@ namespace Tests
             Assert.Null(Find("VisibleFri"));
             Assert.NotNull(Find("VisibleSec"));
 
+            Run("send ModelsClassManager LoadModel 1", "send ModelsClassManager LoadImageTarget 1", "send ModelsClassManager LoadModel 0", "send ModelsClassManager LoadImageTarget 0");
             Run("send ModelsClassManager LoadModel 1", "send ModelsClassManager LoadImageTarget 1", "send ModelsClassManager LoadCamera 1");
             Assert.NotNull(Find("Conceal Models 3(Clone)"));
             Assert.NotNull(Find("ImageTarget 3(Clone)"));

@@ -114,12 +114,12 @@ namespace Tests
         }
 
         [Fact]
-        public void M8_Config_switch_true_is_stored_and_shows_share_at_next_wake()
+        public void M8_Config_switch_true_is_stored_and_shows_share()
         {
             Open("IPhonePlayer");
-            Assert.Null(Find("Share"));
             Run("wait 0.2");
             Assert.Equal("true", PlayerPrefs.GetString("_talberoUI"));
+            Assert.NotNull(Find("Share"));
             Load("Mainscenes", "IPhonePlayer");
             Assert.NotNull(Find("Share"));
             Assert.DoesNotContain("[error]", Log);

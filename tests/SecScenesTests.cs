@@ -76,6 +76,7 @@ namespace Tests
         {
             Load("SecScenes");
             Run("click CloseHint");
+            Assert.Single(Regex.Matches(Log, @"\[sound\] 0-1"));
             Assert.Null(Find("Hint"));
             Assert.False(UIClassSecondLevel._InstanceSecondLevel.isBoos);
             Run("click Boss");
@@ -128,7 +129,7 @@ namespace Tests
         {
             Load("SecScenes");
             Run("click Screenshot");
-            Assert.Contains("[sound] cshutter", Log);
+            Assert.Single(Regex.Matches(Log, @"\[sound\] cshutter"));
             Assert.NotNull(Find("Shade"));
             Assert.Null(Find("Home"));
             Assert.Null(Find("Screenshot"));

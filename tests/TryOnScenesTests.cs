@@ -194,12 +194,12 @@ namespace Tests
             {
                 Run("pinch 10");
             }
-            Assert.InRange(cam.position.magnitude, 0.1f, 2f);
+            Assert.Equal(2f, cam.position.magnitude, 2);
             for (int i = 0; i < 10; i++)
             {
                 Run("pinch -10");
             }
-            Assert.InRange(cam.position.magnitude, 20f, 22.5f);
+            Assert.Equal(20f, cam.position.magnitude, 2);
             Run("send CardCamera InitializeCamera");
             Assert.Equal(10f, cam.eulerAngles.x, 1);
             Assert.Equal(0f, cam.eulerAngles.y, 1);

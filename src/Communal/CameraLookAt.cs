@@ -15,8 +15,8 @@ using UnityEngine;
     {
        
         /// <summary>
-        /// Current orbit radius from the target. The scroll wheel clamps it to [m_minDistance,
-        /// m_maxDistance]; the pinch path only checks the limit before each step.
+        /// Current orbit radius from the target. The scroll wheel and the pinch both clamp it to
+        /// [m_minDistance, m_maxDistance].
         /// </summary>
         [SerializeField]
         private float m_distance = 8;
@@ -124,17 +124,21 @@ using UnityEngine;
                 }
                 else if (Input.touchCount > 1)
                 {
-                    // Only the first two fingers are read. Each frame either of them moves, the
+                    // Only the first two fingers are read. When the second finger lands, its
+                    // points become the baseline. Each later frame either of them moves, the
                     // distance steps by m_scaleSpeed * 0.25 (2.5 with the default 10): closer if
                     // the spread grew, farther otherwise.
-                    if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
+                    if (Input.GetTouch(1).phase == TouchPhase.Began)
+                    {
+                        oldPosition1 = Input.GetTouch(0).position;
+                        oldPosition2 = Input.GetTouch(1).position;
+                    }
+                    else if (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved)
                     {
                         Vector2 newPosition1 = Input.GetTouch(0).position;
                         Vector2 newPosition2 = Input.GetTouch(1).position;
                         if (isEnlarge(oldPosition1, oldPosition2, newPosition1, newPosition2))
                         {
-                            // The limit is checked before the step rather than after it, so
-                            // m_distance can end up to one step past a limit.
                             if (m_distance > m_minDistance)
                             {
                                 m_distance -= m_scaleSpeed * 0.25f;
@@ -147,6 +151,8 @@ using UnityEngine;
                                 m_distance += m_scaleSpeed * 0.25f;
                             }
                         }
+                        // A step never ends past a limit, so the camera stays in front of the target.
+                        m_distance = Mathf.Clamp(m_distance, m_minDistance, m_maxDistance);
                         // This frame's points become the baseline for the next pinch comparison.
                         oldPosition1 = newPosition1;
                         oldPosition2 = newPosition2;

@@ -2,8 +2,8 @@
  * Checks every frame whether this plane, projected through the main camera, lies fully inside a
  * fixed centred frame in screen pixels. On first entry it sets HasRe and shows the content loading
  * bar after 0.5 s. After 2 s, if the plane is still inside, it hides itself, and when SceneID is 3
- * it also switches to the third scene's content. Leaving the frame clears HasRe, which
- * PlayAnimationGenuineValidation reads to pause its sequence.
+ * it also switches to the third scene's content. Leaving the frame cancels both and clears HasRe,
+ * which PlayAnimationGenuineValidation reads to pause its sequence.
  */
 using System.Collections;
 using System.Collections.Generic;
@@ -98,14 +98,15 @@ namespace Assets.Scripts.Genuine_Validation
             }
             else
             {
-                  // SceneShot checks this flag, so leaving the frame before it fires keeps the
-                  // plane visible and skips the switch.
+                  // Leaving the frame cancels the coroutines this entry started, so the plane
+                  // stays visible and the switch is skipped.
                   HasRe = false;
+                  StopAllCoroutines();
             }
         }
         /// <summary>
-        /// Shows the content loading bar half a second after entry, whether or not the plane is
-        /// still inside by then.
+        /// Shows the content loading bar half a second after entry, unless the plane has left the
+        /// frame by then.
         /// </summary>
         IEnumerator SuccessUI() {
             yield return new WaitForSeconds(0.5f);

@@ -77,16 +77,13 @@ namespace Assets.Scripts.Genuine_Validation
 
         private void OnBtnClick(Button btns)
         {
-            for (int a = 0; a < m_Btns.Length; a++)
+            if (btns.name == m_Btns[8].name)
             {
-                if (btns.name == m_Btns[8].name)
-                {
-                    Assets.Scripts.Communal.SoundManages._InstanceSound.PlaySound("cshutter");
-                }
-                else
-                {
-                    Assets.Scripts.Communal.SoundManages._InstanceSound.PlaySound("0-1");
-                }
+                Assets.Scripts.Communal.SoundManages._InstanceSound.PlaySound("cshutter");
+            }
+            else
+            {
+                Assets.Scripts.Communal.SoundManages._InstanceSound.PlaySound("0-1");
             }
 
 
@@ -127,7 +124,6 @@ namespace Assets.Scripts.Genuine_Validation
             }
             else if (btns.name == m_Btns[8].name)
             {
-                Assets.Scripts.Communal.SoundManages._InstanceSound.PlaySound("cshutter");
                 ScreenShotEvent();
             }
             else if (btns.name == m_Btns[9].name)

@@ -387,6 +387,7 @@ namespace Assets.Scripts.Main
         private void SetData()
         {
             PlayerPrefs.SetString("_talberoUI", SetUIKey);
+            m_ShareBtn.SetActive(SetUIKey == "true");
         }
         #endregion
     }

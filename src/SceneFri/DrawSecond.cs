@@ -42,6 +42,7 @@ namespace Assets.Scripts.SceneFri
                 Texture2D tex = new Texture2D((int)texRect.width, (int)texRect.height, TextureFormat.RGB24, false);
                 tex.ReadPixels(texRect, 0, 0);
                 tex.Apply();
+                Destroy(tex);
 
                 myMat.SetTexture("_MainTex", RenderTextureCamera.targetTexture);
             }

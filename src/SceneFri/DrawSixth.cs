@@ -46,6 +46,7 @@ namespace Assets.Scripts.SceneFri{
                 Texture2D t2d = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24, false);
                 t2d.ReadPixels(rect, 0, 0);
                 t2d.Apply();
+                Destroy(t2d);
                 myMat.SetTexture("_MainTex", RenderTextureCamera.targetTexture);
             }
             RenderTextureCamera.enabled = false;

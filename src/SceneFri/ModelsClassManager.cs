@@ -28,9 +28,10 @@ namespace Assets.Scripts.SceneFri
                     ModelList.Add(Instantiate(Resources.Load("TragetModels/Conceal Models 3", typeof(GameObject))) as GameObject);
                     break;
                 default:
-                    // Any value but 1 destroys entry 0 without removing it, so index 0 always
-                    // names the first model added; with an empty list this throws.
+                    // Any value but 1 destroys the oldest model still listed and drops it from
+                    // the list; with an empty list this throws.
                     Destroy(ModelList[0]);
+                    ModelList.RemoveAt(0);
                     break;
             }
         }
@@ -43,6 +44,7 @@ namespace Assets.Scripts.SceneFri
                     break;
                 default:
                     Destroy(ImageTargetList[0]);
+                    ImageTargetList.RemoveAt(0);
                     break;
             }
         }

@@ -3,8 +3,8 @@
  * entering it, runs the scan-success sequence. Update projects four inset corners of the plane
  * through the main camera and compares them with frame corners derived from the screen size and
  * the canvas scale found in Start. The HasRe latch lets each entry start SuccessUI and SceneShot
- * once. SceneShot acts only if the plane is still inside two seconds later; it then reveals the
- * model chosen by SceneID and deactivates this object.
+ * once, and leaving the frame cancels both. SceneShot acts only if the plane is still inside two
+ * seconds later; it then reveals the model chosen by SceneID and deactivates this object.
  */
 using UnityEngine;
 using System.Collections;
@@ -16,8 +16,8 @@ namespace Assets.Scripts.UIfoundScripts
     class PlaneArea : MonoBehaviour
     {
         /// <summary>
-        /// Set on the first frame the plane fits and cleared on every frame it does not; SceneShot
-        /// re-reads it, so leaving the frame within two seconds cancels the reveal.
+        /// Set on the first frame the plane fits and cleared on every frame it does not; leaving
+        /// the frame within two seconds cancels the reveal.
         /// </summary>
         public bool HasRe = false;
 
@@ -95,15 +95,17 @@ namespace Assets.Scripts.UIfoundScripts
             }
             else
             {
-                // Runs every frame the plane is outside, so prompt 1 is re-sent continuously.
+                // Runs every frame the plane is outside, so prompt 1 is re-sent continuously, and
+                // the sequence the last entry started is cancelled.
                 HasRe = false;
+                StopAllCoroutines();
 
                 TrafficUIManager._Instance.ScanPromptMessage(1);
             }
         }
 
         /// <summary>
-        /// Fires half a second after entry whether or not the plane is still inside.
+        /// Fires half a second after entry unless the plane has left the frame by then.
         /// </summary>
         IEnumerator SuccessUI()
         {

@@ -1,8 +1,7 @@
 /*
- * ARscenes (jobs A1-A15): the scan of a card and its reveal, leaving and returning to the card,
- * the ten cards' animations, the interface buttons, autofocus and the calls wired to controls;
- * then the scan rules (first card holds the scene, loss before success, plane outside the frame,
- * leave poses per card).
+ * ARscenes: the scan of a card and its reveal, leaving and returning to the card, the ten cards'
+ * animations, the interface buttons, autofocus and the calls wired to controls; then the scan rules
+ * (first card holds the scene, loss before success, plane outside the frame, leave poses per card).
  */
 using System.IO;
 using System.Text.RegularExpressions;
@@ -60,7 +59,7 @@ namespace Tests
         [InlineData(8)]
         [InlineData(9)]
         [InlineData(10)]
-        public void A1_Scan_reveals_the_found_card(int n)
+        public void Scan_reveals_the_found_card(int n)
         {
             Load("ARscenes");
             GameObject prompt1 = Find("Prompt 1");
@@ -89,7 +88,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A2_Card_content_leaves_with_the_card_and_returns()
+        public void Card_content_leaves_with_the_card_and_returns()
         {
             Scan(1);
             Transform content = Find("ImageTarget 1").transform;
@@ -111,7 +110,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A3_Card1_traffic_light_bus_taxi_and_boy()
+        public void Card1_traffic_light_bus_taxi_and_boy()
         {
             Scan(1);
             Assert.True(Plays("Taxi", "Take 001"));
@@ -142,7 +141,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A4_Card2_phone_rings_and_answer_plays_reaction()
+        public void Card2_phone_rings_and_answer_plays_reaction()
         {
             Scan(2);
             Assert.True(Plays("AR_JT_2", "AR_JT_2@1"));
@@ -162,7 +161,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A5_Card3_tap_plays_dive_with_lamp()
+        public void Card3_tap_plays_dive_with_lamp()
         {
             Scan(3);
             Assert.Contains("[sound] 3-0 (loop)", Log);
@@ -181,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A6_Card4_train_spins_and_tap_switches_speed()
+        public void Card4_train_spins_and_tap_switches_speed()
         {
             Scan(4);
             Assert.Null(Find("ARCamera"));
@@ -208,7 +207,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A7_Card5_parts_turn_and_tap_plays_take()
+        public void Card5_parts_turn_and_tap_plays_take()
         {
             Scan(5);
             Assert.Contains("[sound] 5-0 (loop)", Log);
@@ -233,7 +232,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A8_Card6_tank_fires_and_trees_spawn()
+        public void Card6_tank_fires_and_trees_spawn()
         {
             Scan(6);
             Assert.Contains("[sound] 6-0 (loop)", Log);
@@ -267,7 +266,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A9_Card7_water_scrolls_and_gulls_respawn()
+        public void Card7_water_scrolls_and_gulls_respawn()
         {
             Scan(7);
             Material water = Get<Renderer>("shui").material;
@@ -293,7 +292,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A10_Card8_tap_plays_flight_and_airships_respawn()
+        public void Card8_tap_plays_flight_and_airships_respawn()
         {
             Scan(8);
             Assert.Contains("[sound] 8-0 (loop)", Log);
@@ -318,7 +317,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A11_Card9_tap_runs_clip_sequence_and_trees_move()
+        public void Card9_tap_runs_clip_sequence_and_trees_move()
         {
             Scan(9);
             Assert.True(Plays("AR_JT_9", "AR_JT_9@1"));
@@ -350,7 +349,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A12_Card10_cow_falls_phone_calls_ambulance_and_starts_over()
+        public void Card10_cow_falls_phone_calls_ambulance_and_starts_over()
         {
             Scan(10);
             Assert.True(Plays("Cow", "Cow@1"));
@@ -385,7 +384,7 @@ namespace Tests
         [Theory]
         [InlineData("Home", true)]
         [InlineData("Exit", false)]
-        public void A13_Home_and_Exit_return_to_Mainscenes_via_loading_page(string button, bool soundOn)
+        public void Home_and_Exit_return_to_Mainscenes_via_loading_page(string button, bool soundOn)
         {
             Scan(3);
             Run("click " + button, "wait 0.07");
@@ -399,7 +398,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A13_Screenshot_Mute_Demo_and_hint_buttons()
+        public void Screenshot_Mute_Demo_and_hint_buttons()
         {
             Load("ARscenes");
             Run("click Screenshot");
@@ -429,7 +428,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A13_Rescan_reloads_the_scene_unscanned()
+        public void Rescan_reloads_the_scene_unscanned()
         {
             Scan(5);
             Run("click Rescan");
@@ -445,7 +444,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A13_Hint_hidden_at_wake_when_key_stored()
+        public void Hint_hidden_at_wake_when_key_stored()
         {
             PlayerPrefs.SetString("_wosaiKey", "x");
             Load("ARscenes");
@@ -454,7 +453,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A14_Camera_kept_in_continuous_autofocus()
+        public void Camera_kept_in_continuous_autofocus()
         {
             CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_NORMAL);
             Load("ARscenes");
@@ -466,7 +465,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A15_Sends_show_hide_create_and_destroy()
+        public void Sends_show_hide_create_and_destroy()
         {
             Load("ARscenes");
             Assert.Null(Find("VisibleFri"));

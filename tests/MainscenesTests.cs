@@ -32,7 +32,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M1_Music_loops_at_start_and_every_button_clicks()
+        public void Music_loops_at_start_and_every_button_clicks()
         {
             Open();
             Assert.Contains("[sound] 0-0 (loop)", Log);
@@ -42,7 +42,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M2_Story_opens_story_page()
+        public void Story_opens_story_page()
         {
             Open();
             Run("click Story");
@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M3_Video_plays_wildlife_movie()
+        public void Video_plays_wildlife_movie()
         {
             Open();
             Run("click Video");
@@ -60,7 +60,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M4_LivePicture_shows_and_ClosePicture_hides_big_picture()
+        public void LivePicture_shows_and_ClosePicture_hides_big_picture()
         {
             Open();
             Assert.Null(Find("BigPicture"));
@@ -72,7 +72,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M5_StartAR_shows_loading_progress_and_loads_scene()
+        public void StartAR_shows_loading_progress_and_loads_scene()
         {
             Open();
             Assert.Null(Find("Loading"));
@@ -87,7 +87,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M6_Share_sends_content_to_each_platform()
+        public void Share_sends_content_to_each_platform()
         {
             Open();
             string image = data + "/icons.png";
@@ -104,7 +104,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M7_Escape_quits()
+        public void Escape_quits()
         {
             Open();
             Assert.DoesNotContain("[quit]", Log);
@@ -114,7 +114,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M8_Config_switch_true_is_stored_and_shows_share()
+        public void Config_switch_true_is_stored_and_shows_share()
         {
             Open("IPhonePlayer");
             Run("wait 0.2");
@@ -126,7 +126,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M9_Update_reminder_shows_newer_release_and_opens_its_url()
+        public void Update_reminder_shows_newer_release_and_opens_its_url()
         {
             Open();
             Run("wait 0.2");
@@ -142,7 +142,7 @@ namespace Tests
         }
 
         [Fact]
-        public void M10_ScrollFlow_logs_its_line_when_a_drag_settles()
+        public void ScrollFlow_logs_its_line_when_a_drag_settles()
         {
             Open();
             Run("swipe ScrollFlow -500");
@@ -153,7 +153,7 @@ namespace Tests
             Assert.DoesNotContain("[error]", Log);
         }
 
-        /// <summary>StartAR without a matching key (Android no key: M5).</summary>
+        /// <summary>StartAR without a matching key (Android with no key: StartAR_shows_loading_progress_and_loads_scene).</summary>
         [Theory]
         [InlineData("Android", "WRONG", null, "SecScenes")]
         [InlineData("IPhonePlayer", null, null, "TryOnScenes")]

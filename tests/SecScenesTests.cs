@@ -1,7 +1,7 @@
 /*
  * SecScenes (UIClassSecondLevel, LoadScenesManager, LoadingIntenface, SoundManages): activation
- * through the scanner and the refusing server (S1), page buttons (S2), screenshot and mute (S3),
- * and the rules: a refusal or an unreachable server saves no key, a code needs an open scanner.
+ * through the scanner and the refusing server, page buttons, screenshot and mute, and the rules:
+ * a refusal or an unreachable server saves no key, a code needs an open scanner.
  */
 using System.IO;
 using System.Text.RegularExpressions;
@@ -21,7 +21,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S1_Activation_posts_code_and_refusal_shows_page_5()
+        public void Activation_posts_code_and_refusal_shows_page_5()
         {
             StartServer();
             Load("SecScenes");
@@ -40,7 +40,7 @@ namespace Tests
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void S1_Unreachable_server_or_closed_scanner_changes_nothing(bool scannerOpen)
+        public void Unreachable_server_or_closed_scanner_changes_nothing(bool scannerOpen)
         {
             Load("SecScenes");
             Run(scannerOpen ? "click Scan" : "wait 0", "scan CODE42", "wait 0.5");
@@ -56,7 +56,7 @@ namespace Tests
         [InlineData("Return")]
         [InlineData("Retry")]
         [InlineData("Restart")]
-        public void S2_Buttons_go_back_to_page_0(string button)
+        public void Buttons_go_back_to_page_0(string button)
         {
             StartServer();
             Load("SecScenes");
@@ -72,7 +72,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S2_CloseHint_hides_hint_and_Boss_sets_isBoos()
+        public void CloseHint_hides_hint_and_Boss_sets_isBoos()
         {
             Load("SecScenes");
             Run("click CloseHint");
@@ -85,7 +85,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S2_Transition_stops_sound_and_fills_slider_in_a_second()
+        public void Transition_stops_sound_and_fills_slider_in_a_second()
         {
             Load("SecScenes");
             Run("click Transition", "wait 0.5");
@@ -99,7 +99,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S2_Home_loads_Mainscenes_via_page_6_with_progress()
+        public void Home_loads_Mainscenes_via_page_6_with_progress()
         {
             Load("SecScenes");
             Run("click Home", "wait 0", "wait 0");
@@ -113,7 +113,7 @@ namespace Tests
         [Theory]
         [InlineData("StartAR")]
         [InlineData("EnterAR")]
-        public void S2_Page_4_buttons_load_ARscenes(string button)
+        public void Page_4_buttons_load_ARscenes(string button)
         {
             Load("SecScenes");
             Assert.Null(Find(button));
@@ -125,7 +125,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S3_Screenshot_hides_buttons_for_a_second_and_saves_png()
+        public void Screenshot_hides_buttons_for_a_second_and_saves_png()
         {
             Load("SecScenes");
             Run("click Screenshot");
@@ -147,7 +147,7 @@ namespace Tests
         }
 
         [Fact]
-        public void S3_Mute_toggles_sprite_and_volumes()
+        public void Mute_toggles_sprite_and_volumes()
         {
             Load("SecScenes");
             Run("click Mute");

@@ -1,7 +1,7 @@
 /*
- * TryOnScenes: the trial scan of card 3 and its rules (T1), the submarine tap, many times over
- * (T2), placed models with their poses and their removal (T3), screenshot, mute and exit (T4),
- * the spinning model (T5) and the orbit camera (T6).
+ * TryOnScenes: the trial scan of card 3 and its rules, the submarine tap, many times over, placed
+ * models with their poses and their removal, screenshot, mute and exit, the spinning model and the
+ * orbit camera.
  */
 using System.IO;
 using System.Text.RegularExpressions;
@@ -25,7 +25,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T1_Trial_scan_of_card_3_reveals_submarine()
+        public void Trial_scan_of_card_3_reveals_submarine()
         {
             Load("TryOnScenes");
             Run("found Card 3", "wait 0.4");
@@ -47,7 +47,7 @@ namespace Tests
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void T1_Plane_leaving_early_or_no_card_reveals_nothing(bool cardFound)
+        public void Plane_leaving_early_or_no_card_reveals_nothing(bool cardFound)
         {
             Load("TryOnScenes");
             Run(cardFound ? "found Card 3" : "wait 0", "wait 1", cardFound ? "move Plane 100 0 0" : "wait 0", "wait 1.2");
@@ -59,7 +59,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T2_Submarine_tap_plays_and_returns_every_time()
+        public void Submarine_tap_plays_and_returns_every_time()
         {
             Reveal();
             Animation anim = Get<Animation>("AR_JT_3");
@@ -81,7 +81,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T3_Model_buttons_place_models_with_their_poses()
+        public void Model_buttons_place_models_with_their_poses()
         {
             Load("TryOnScenes");
             for (int n = 1; n <= 10; n++)
@@ -100,7 +100,7 @@ namespace Tests
         [Theory]
         [InlineData("Back")]
         [InlineData("ScanAgain")]
-        public void T3_Back_and_ScanAgain_remove_models(string button)
+        public void Back_and_ScanAgain_remove_models(string button)
         {
             Load("TryOnScenes");
             Run("click Model 1", "click Model 4");
@@ -115,7 +115,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T4_Screenshot_and_mute()
+        public void Screenshot_and_mute()
         {
             Load("TryOnScenes");
             Run("click Screenshot");
@@ -139,7 +139,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T4_Exit_loads_Mainscenes_via_page_2_with_progress()
+        public void Exit_loads_Mainscenes_via_page_2_with_progress()
         {
             Reveal();
             Run("click Exit", "wait 0", "wait 0");
@@ -152,7 +152,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T5_Spinning_model_switches_speed_and_hides_arrow()
+        public void Spinning_model_switches_speed_and_hides_arrow()
         {
             Load("TryOnScenes");
             Run("click Model 4");
@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void T6_Drag_turns_within_pitch_limits_and_pinch_zooms()
+        public void Drag_turns_within_pitch_limits_and_pinch_zooms()
         {
             Load("TryOnScenes");
             Transform cam = Find("CardCamera").transform;
@@ -210,7 +210,7 @@ namespace Tests
         [Theory]
         [InlineData("Android", 8f, 8f)]
         [InlineData("WindowsEditor", 2f, 20f)]
-        public void T6_Wheel_zooms_within_limits_only_on_desktop(string platform, float near, float far)
+        public void Wheel_zooms_within_limits_only_on_desktop(string platform, float near, float far)
         {
             Load("TryOnScenes", platform);
             Transform cam = Find("CardCamera").transform;

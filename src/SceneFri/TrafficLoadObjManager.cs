@@ -13,16 +13,16 @@ namespace Assets.Scripts.SceneFri
         public bool isScanSucceed;
         public static TrafficLoadObjManager _Instance;
 
-        GameObject TestDestory1;
-        GameObject TestDestory2;
-        GameObject TestDestory3;
-        GameObject TestDestory4;
-        GameObject TestDestory5;
-        GameObject TestDestory6;
-        GameObject TestDestory7;
-        GameObject TestDestory8;
-        GameObject TestDestory9;
-        GameObject TestDestory10;
+        GameObject ImageTarget1;
+        GameObject ImageTarget2;
+        GameObject ImageTarget3;
+        GameObject ImageTarget4;
+        GameObject ImageTarget5;
+        GameObject ImageTarget6;
+        GameObject ImageTarget7;
+        GameObject ImageTarget8;
+        GameObject ImageTarget9;
+        GameObject ImageTarget10;
         GameObject OnCardParent1;
         GameObject OnCardParent2;
         GameObject OnCardParent3;
@@ -46,16 +46,16 @@ namespace Assets.Scripts.SceneFri
 
         private void LoadAllObjs()
         {
-            TestDestory1 = GameObject.Find("ImageTarget 1");
-            TestDestory2 = GameObject.Find("ImageTarget 2");
-            TestDestory3 = GameObject.Find("ImageTarget 3");
-            TestDestory4 = GameObject.Find("ImageTarget 4");
-            TestDestory5 = GameObject.Find("ImageTarget 5");
-            TestDestory6 = GameObject.Find("ImageTarget 6");
-            TestDestory7 = GameObject.Find("ImageTarget 7");
-            TestDestory8 = GameObject.Find("ImageTarget 8");
-            TestDestory9 = GameObject.Find("ImageTarget 9");
-            TestDestory10 = GameObject.Find("ImageTarget 10");
+            ImageTarget1 = GameObject.Find("ImageTarget 1");
+            ImageTarget2 = GameObject.Find("ImageTarget 2");
+            ImageTarget3 = GameObject.Find("ImageTarget 3");
+            ImageTarget4 = GameObject.Find("ImageTarget 4");
+            ImageTarget5 = GameObject.Find("ImageTarget 5");
+            ImageTarget6 = GameObject.Find("ImageTarget 6");
+            ImageTarget7 = GameObject.Find("ImageTarget 7");
+            ImageTarget8 = GameObject.Find("ImageTarget 8");
+            ImageTarget9 = GameObject.Find("ImageTarget 9");
+            ImageTarget10 = GameObject.Find("ImageTarget 10");
             OnCardParent1 = GameObject.Find("Target Content 1");
             OnCardParent2 = GameObject.Find("Target Content 2");
             OnCardParent3 = GameObject.Find("Target Content 3");
@@ -78,64 +78,64 @@ namespace Assets.Scripts.SceneFri
             switch (ObjId)
             {
                 case 1:
-                    TestDestory1.transform.parent = m_LeaveCardParent.transform;
-                    TestDestory1.transform.localPosition = Vector3.zero;
-                    TestDestory1.transform.localRotation = Quaternion.identity;
-                    TestDestory1.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget1.transform.parent = m_LeaveCardParent.transform;
+                    ImageTarget1.transform.localPosition = Vector3.zero;
+                    ImageTarget1.transform.localRotation = Quaternion.identity;
+                    ImageTarget1.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 2:
-                    TestDestory2.transform.parent = m_LeaveCardParent.transform;
-                    TestDestory2.transform.localPosition = Vector3.zero;
-                    TestDestory2.transform.localRotation = Quaternion.identity;
-                    TestDestory2.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget2.transform.parent = m_LeaveCardParent.transform;
+                    ImageTarget2.transform.localPosition = Vector3.zero;
+                    ImageTarget2.transform.localRotation = Quaternion.identity;
+                    ImageTarget2.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 3:
-                    TestDestory3.transform.parent = m_LeaveCardParent.transform;
-                    TestDestory3.transform.localPosition = Vector3.zero;
-                    TestDestory3.transform.localRotation = Quaternion.identity;
-                    TestDestory3.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget3.transform.parent = m_LeaveCardParent.transform;
+                    ImageTarget3.transform.localPosition = Vector3.zero;
+                    ImageTarget3.transform.localRotation = Quaternion.identity;
+                    ImageTarget3.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 4:
-                    TestDestory4.transform.parent = m_LeaveCardParent.transform;
-                    TestDestory4.transform.localPosition = new Vector3(0, -10f, 0);
-                    TestDestory4.transform.localRotation = Quaternion.identity;
-                    TestDestory4.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget4.transform.parent = m_LeaveCardParent.transform;
+                    ImageTarget4.transform.localPosition = new Vector3(0, -10f, 0);
+                    ImageTarget4.transform.localRotation = Quaternion.identity;
+                    ImageTarget4.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 5:
-                    TestDestory5.transform.parent = m_LeaveCardParent.transform;
-                    TestDestory5.transform.localPosition = new Vector3(0, -20f, 0);
-                    TestDestory5.transform.localRotation = Quaternion.identity;
-                    TestDestory5.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget5.transform.parent = m_LeaveCardParent.transform;
+                    ImageTarget5.transform.localPosition = new Vector3(0, -20f, 0);
+                    ImageTarget5.transform.localRotation = Quaternion.identity;
+                    ImageTarget5.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 6:
-                    TestDestory6.transform.parent = m_LeaveCardParent.transform;
-					TestDestory6.transform.localPosition = Vector3.zero;
-                    TestDestory6.transform.localRotation = Quaternion.identity;
-                    TestDestory6.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget6.transform.parent = m_LeaveCardParent.transform;
+					ImageTarget6.transform.localPosition = Vector3.zero;
+                    ImageTarget6.transform.localRotation = Quaternion.identity;
+                    ImageTarget6.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 7:
-                    TestDestory7.transform.parent = m_LeaveCardParent.transform;
-                    TestDestory7.transform.localPosition = new Vector3(0, -15f, 0);
-                    TestDestory7.transform.localRotation = Quaternion.identity;
-                    TestDestory7.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget7.transform.parent = m_LeaveCardParent.transform;
+                    ImageTarget7.transform.localPosition = new Vector3(0, -15f, 0);
+                    ImageTarget7.transform.localRotation = Quaternion.identity;
+                    ImageTarget7.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 8:
-                    TestDestory8.transform.parent = m_LeaveCardParent.transform;
-                    TestDestory8.transform.localPosition = new Vector3(0, -20f, 0);
-                    TestDestory8.transform.localRotation = Quaternion.identity;
-                    TestDestory8.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget8.transform.parent = m_LeaveCardParent.transform;
+                    ImageTarget8.transform.localPosition = new Vector3(0, -20f, 0);
+                    ImageTarget8.transform.localRotation = Quaternion.identity;
+                    ImageTarget8.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 9:
-                    TestDestory9.transform.parent = m_LeaveCardParent.transform;
-                    TestDestory9.transform.localPosition = Vector3.zero;
-                    TestDestory9.transform.localRotation = Quaternion.identity;
-                    TestDestory9.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget9.transform.parent = m_LeaveCardParent.transform;
+                    ImageTarget9.transform.localPosition = Vector3.zero;
+                    ImageTarget9.transform.localRotation = Quaternion.identity;
+                    ImageTarget9.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 10:
-                    TestDestory10.transform.parent = m_LeaveCardParent.transform;
-					TestDestory10.transform.localPosition = Vector3.zero;
-                    TestDestory10.transform.localRotation = Quaternion.Euler(0,180,0);
-                    TestDestory10.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget10.transform.parent = m_LeaveCardParent.transform;
+					ImageTarget10.transform.localPosition = Vector3.zero;
+                    ImageTarget10.transform.localRotation = Quaternion.Euler(0,180,0);
+                    ImageTarget10.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
             }
         }
@@ -150,64 +150,64 @@ namespace Assets.Scripts.SceneFri
             switch (ObjId)
             {
                 case 1:
-                    TestDestory1.transform.parent = OnCardParent1.transform;
-                    TestDestory1.transform.localPosition = Vector3.zero;
-                    TestDestory1.transform.localRotation = Quaternion.identity;
-                    TestDestory1.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget1.transform.parent = OnCardParent1.transform;
+                    ImageTarget1.transform.localPosition = Vector3.zero;
+                    ImageTarget1.transform.localRotation = Quaternion.identity;
+                    ImageTarget1.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 2:
-                    TestDestory2.transform.parent = OnCardParent2.transform;
-                    TestDestory2.transform.localPosition = Vector3.zero;
-                    TestDestory2.transform.localRotation = Quaternion.identity;
-                    TestDestory2.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget2.transform.parent = OnCardParent2.transform;
+                    ImageTarget2.transform.localPosition = Vector3.zero;
+                    ImageTarget2.transform.localRotation = Quaternion.identity;
+                    ImageTarget2.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 3:
-                    TestDestory3.transform.parent = OnCardParent3.transform;
-                    TestDestory3.transform.localPosition = Vector3.zero;
-                    TestDestory3.transform.localRotation = Quaternion.identity;
-                    TestDestory3.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget3.transform.parent = OnCardParent3.transform;
+                    ImageTarget3.transform.localPosition = Vector3.zero;
+                    ImageTarget3.transform.localRotation = Quaternion.identity;
+                    ImageTarget3.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 4:
-                    TestDestory4.transform.parent = OnCardParent4.transform;
-                    TestDestory4.transform.localPosition = Vector3.zero;
-                    TestDestory4.transform.localRotation = Quaternion.identity;
-                    TestDestory4.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget4.transform.parent = OnCardParent4.transform;
+                    ImageTarget4.transform.localPosition = Vector3.zero;
+                    ImageTarget4.transform.localRotation = Quaternion.identity;
+                    ImageTarget4.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 5:
-                    TestDestory5.transform.parent = OnCardParent5.transform;
-                    TestDestory5.transform.localPosition = Vector3.zero;
-                    TestDestory5.transform.localRotation = Quaternion.identity;
-                    TestDestory5.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget5.transform.parent = OnCardParent5.transform;
+                    ImageTarget5.transform.localPosition = Vector3.zero;
+                    ImageTarget5.transform.localRotation = Quaternion.identity;
+                    ImageTarget5.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 6:
-                    TestDestory6.transform.parent = OnCardParent6.transform;
-                    TestDestory6.transform.localPosition = Vector3.zero;
-                    TestDestory6.transform.localRotation = Quaternion.identity;
-                    TestDestory6.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget6.transform.parent = OnCardParent6.transform;
+                    ImageTarget6.transform.localPosition = Vector3.zero;
+                    ImageTarget6.transform.localRotation = Quaternion.identity;
+                    ImageTarget6.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 7:
-                    TestDestory7.transform.parent = OnCardParent7.transform;
-                    TestDestory7.transform.localPosition = Vector3.zero;
-                    TestDestory7.transform.localRotation = Quaternion.identity;
-                    TestDestory7.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget7.transform.parent = OnCardParent7.transform;
+                    ImageTarget7.transform.localPosition = Vector3.zero;
+                    ImageTarget7.transform.localRotation = Quaternion.identity;
+                    ImageTarget7.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 8:
-                    TestDestory8.transform.parent = OnCardParent8.transform;
-                    TestDestory8.transform.localPosition = Vector3.zero;
-                    TestDestory8.transform.localRotation = Quaternion.identity;
-                    TestDestory8.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget8.transform.parent = OnCardParent8.transform;
+                    ImageTarget8.transform.localPosition = Vector3.zero;
+                    ImageTarget8.transform.localRotation = Quaternion.identity;
+                    ImageTarget8.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 9:
-                    TestDestory9.transform.parent = OnCardParent9.transform;
-                    TestDestory9.transform.localPosition = Vector3.zero;
-                    TestDestory9.transform.localRotation = Quaternion.identity;
-                    TestDestory9.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget9.transform.parent = OnCardParent9.transform;
+                    ImageTarget9.transform.localPosition = Vector3.zero;
+                    ImageTarget9.transform.localRotation = Quaternion.identity;
+                    ImageTarget9.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
                 case 10:
-                    TestDestory10.transform.parent = OnCardParent10.transform;
-                    TestDestory10.transform.localPosition = Vector3.zero;
-                    TestDestory10.transform.localRotation = Quaternion.identity;
-                    TestDestory10.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
+                    ImageTarget10.transform.parent = OnCardParent10.transform;
+                    ImageTarget10.transform.localPosition = Vector3.zero;
+                    ImageTarget10.transform.localRotation = Quaternion.identity;
+                    ImageTarget10.transform.localScale = new Vector3(67.2f, 67.2f, 67.2f);
                     break;
             }
         }

@@ -14,10 +14,10 @@ namespace Assets.Scripts.Communal {
         private Slider m_Slider;
       
         private bool isGo;
-        public static LoadingIntenface _Instace;
+        public static LoadingIntenface _Instance;
         // Use this for initialization
         void Start() {
-            _Instace = this;
+            _Instance = this;
         }
 
         // Update is called once per frame

@@ -145,7 +145,7 @@ namespace Assets.Scripts.Genuine_Validation
             {
                 Assets.Scripts.Communal.SoundManages._InstanceSound.StopSound();
                 ChangeInterface(6);
-                Assets.Scripts.Communal.LoadingIntenface._Instace.IsLoadingEvent(1);
+                Assets.Scripts.Communal.LoadingIntenface._Instance.IsLoadingEvent(1);
 
             }
             else if (btns.name == m_Btns[11].name)

@@ -13,7 +13,7 @@ namespace Assets.Scripts.Main
         [SerializeField]
         private Slider m_Slider;
         private bool isAsyn;
-        private AsyncOperation AOenvet;
+        private AsyncOperation myAsyn;
         /// <summary>
         /// 用于加载场景的类
         /// </summary>
@@ -29,7 +29,7 @@ namespace Assets.Scripts.Main
         {
             if (isAsyn)
             {
-                m_Slider.value = AOenvet.progress;
+                m_Slider.value = myAsyn.progress;
             }
             else
             {
@@ -54,12 +54,12 @@ namespace Assets.Scripts.Main
         /// </summary>
         IEnumerator loadScene(string scene_name)
         {
-            AOenvet = SceneManager.LoadSceneAsync(scene_name);
+            myAsyn = SceneManager.LoadSceneAsync(scene_name);
 
 
 
 
-            yield return AOenvet;
+            yield return myAsyn;
         }
     }
 }

@@ -50,8 +50,8 @@ namespace Assets.Scripts.Main
 
             for (int i = 0; i < m_Btns.Length; i++) //所有的按钮绑定监听事件
             {
-                var prefab_icon = m_Btns[i];
-                m_Btns[i].onClick.AddListener(() => { OnBtnClick(prefab_icon); });  //所有的按钮点击进行管理
+                var btn = m_Btns[i];
+                m_Btns[i].onClick.AddListener(() => { OnBtnClick(btn); });  //所有的按钮点击进行管理
             }
         }
 

@@ -9,9 +9,9 @@ namespace Assets.Scripts.SceneFri
         [SerializeField]
         private Transform m_Target;
 
-        void OnTriggerEnter(Collider colloder)
+        void OnTriggerEnter(Collider collider)
         {
-            if (colloder.tag == "airship")
+            if (collider.tag == "airship")
             {
                 GameObject obj = Instantiate(Resources.Load("SceneModel/AR_JT_8Scene", typeof(GameObject))) as GameObject;
 

@@ -8,12 +8,12 @@ namespace Assets.Scripts.SceneFri
         [SerializeField]
         private Transform m_Trans;
         private Animation m_Anima;
-        public static PlayAnimationSeventh _InstecePlaySeventh;
+        public static PlayAnimationSeventh _InstancePlaySeventh;
         private bool waterPlay=false;
         private float ScrollSpeed_X = 0.3f;
         private float ScrollSpeed_Y = 0f;
         private GameObject m_Obj;
-        private int Cunts = 0;
+        private int Counts = 0;
         [SerializeField]
         private Transform m_TargetFri;
         [SerializeField]
@@ -25,7 +25,7 @@ namespace Assets.Scripts.SceneFri
 
         void Awake()
         {
-            _InstecePlaySeventh = this;
+            _InstancePlaySeventh = this;
         }
         void Start()
         {
@@ -42,7 +42,7 @@ namespace Assets.Scripts.SceneFri
 
         void OnMouseUpAsButton()
         {
-            if (Cunts == 1)
+            if (Counts == 1)
             {
                 return;
             }
@@ -51,22 +51,22 @@ namespace Assets.Scripts.SceneFri
             ScrollSpeed_X = 0.9f;
 
             m_Anima.Play("AR_JT_7@2");
-            Cunts = 1;
+            Counts = 1;
             m_ArrowMark.SetActive(false);
         }
         void Update()
         {
-            if (Cunts == 1)
+            if (Counts == 1)
             {
                 if (m_Anima["AR_JT_7@2"].normalizedTime > 0.9f)
                 {
-                    Cunts++;
+                    Counts++;
                 }
             }
-            else if (Cunts == 2)
+            else if (Counts == 2)
             {
                 ScrollSpeed_X = 0.3f;
-                Cunts = 0;
+                Counts = 0;
                 m_ArrowMark.SetActive(true);
             }
 

@@ -28,7 +28,7 @@ namespace Assets.Scripts.SceneFri
         public bool isBool = false;
         [SerializeField]
         private GameObject m_ArrowMark;
-        public static PlayAnimationSixth _InstencePlayAnimaSxith;
+        public static PlayAnimationSixth _InstencePlayAnimaSixth;
 
         void Start()
         {
@@ -43,7 +43,7 @@ namespace Assets.Scripts.SceneFri
 
         void Awake()
         {
-            _InstencePlayAnimaSxith = this;
+            _InstencePlayAnimaSixth = this;
         }
         /// <summary>
         /// 炸弹

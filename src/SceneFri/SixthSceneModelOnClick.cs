@@ -6,14 +6,14 @@ namespace Assets.Scripts.SceneFri
         void OnMouseUpAsButton()
         {
 
-            if (PlayAnimationSixth._InstencePlayAnimaSxith.isBool == true)
+            if (PlayAnimationSixth._InstencePlayAnimaSixth.isBool == true)
             {
                 return;
             }
             counts++;
-            PlayAnimationSixth._InstencePlayAnimaSxith.playShell(counts);
+            PlayAnimationSixth._InstencePlayAnimaSixth.playShell(counts);
 
-            PlayAnimationSixth._InstencePlayAnimaSxith.isBool = true;
+            PlayAnimationSixth._InstencePlayAnimaSixth.isBool = true;
         }
     }
 

@@ -18,7 +18,7 @@ namespace Assets.Scripts.Genuine_Validation
         [SerializeField]
         private Image shadeImage;
 
-        bool isBool;
+        bool isMuted;
         [SerializeField]
         Sprite NewImage;
         [SerializeField]
@@ -111,17 +111,17 @@ namespace Assets.Scripts.Genuine_Validation
             }
             else if (btn.name == m_Buttons[12].name)
             {
-                if (!isBool)
+                if (!isMuted)
                 {
                     Assets.Scripts.Communal.SoundManages._InstanceSound.PlayVolume(0, 0);
                     m_Buttons[12].image.sprite = NewImage;
-                    isBool = true;
+                    isMuted = true;
                 }
                 else
                 {
                     Assets.Scripts.Communal.SoundManages._InstanceSound.PlayVolume(1, 0.65f);
                     m_Buttons[12].image.sprite = OldImage;
-                    isBool = false;
+                    isMuted = false;
                 }
             }
             else if (btn.name == m_Buttons[13].name)

@@ -37,7 +37,7 @@ namespace Assets.Scripts.Genuine_Validation
         private string dataStr;
         public string setCode;
         public string setSecretKey;
-        bool isBool;
+        bool isMuted;
         [SerializeField]
         Sprite NewImage;
         [SerializeField]
@@ -128,17 +128,17 @@ namespace Assets.Scripts.Genuine_Validation
             }
             else if (btns.name == m_Btns[9].name)
             {
-                if (!isBool)
+                if (!isMuted)
                 {
                     Assets.Scripts.Communal.SoundManages._InstanceSound.PlayVolume(0, 0);
                     m_Btns[9].image.sprite = NewImage;
-                    isBool = true;
+                    isMuted = true;
                 }
                 else
                 {
                     Assets.Scripts.Communal.SoundManages._InstanceSound.PlayVolume(1, 0.65f);
                     m_Btns[9].image.sprite = OldImage;
-                    isBool = false;
+                    isMuted = false;
                 }
             }
             else if (btns.name == m_Btns[10].name)

@@ -15,7 +15,7 @@ namespace Assets.Scripts.SceneFri
     {
         [SerializeField]
         private Slider m_slider;
-        private bool isBool = false;
+        private bool isAsynBool = false;
         private AsyncOperation myAsyn;
         public static LoadingSceneEventManager _Instance;
 
@@ -26,7 +26,7 @@ namespace Assets.Scripts.SceneFri
 
         void Update()
         {
-            if (isBool)
+            if (isAsynBool)
             {
                 m_slider.value = myAsyn.progress;
             }
@@ -35,7 +35,7 @@ namespace Assets.Scripts.SceneFri
         public void LoadSceneName(string name)
         {
             TrafficUIManager._Instance.TrafficIntenfaceChanged(2);
-            isBool = true;
+            isAsynBool = true;
             // StartCoroutine runs loadScene up to its first yield at once, so myAsyn is set before
             // the next Update reads its progress.
             StartCoroutine(loadScene(name));

@@ -17,7 +17,7 @@ namespace Assets.Scripts.SceneFri
         private Transform m_TrangetFri;
         [SerializeField]
         private Transform m_TrangetSec;
-        private bool isBool=false;
+        private bool isPlaying=false;
         [SerializeField]
         private GameObject m_ArrowMark;
 
@@ -39,7 +39,7 @@ namespace Assets.Scripts.SceneFri
         void OnMouseUpAsButton()
         {
            
-            if (isBool)
+            if (isPlaying)
             {
                 return;
             }
@@ -56,7 +56,7 @@ namespace Assets.Scripts.SceneFri
                 m_Obj.SetActive(true);
             }
 
-            isBool = true;
+            isPlaying = true;
         }
 
         void Update()
@@ -72,7 +72,7 @@ namespace Assets.Scripts.SceneFri
             {
               
                 m_Anima.Play("AR_JT_8@1");
-                isBool = false;
+                isPlaying = false;
                 Counts = 0;
                 m_ArrowMark.SetActive(true);
             }

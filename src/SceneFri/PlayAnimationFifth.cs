@@ -5,7 +5,7 @@ namespace Assets.Scripts.SceneFri
 {
     class PlayAnimationFifth:MonoBehaviour
     {
-        private int randKey = 0;
+        private int Counts = 0;
         [SerializeField]
         private Transform m_Trans;
         private Animation m_Anima;
@@ -13,7 +13,7 @@ namespace Assets.Scripts.SceneFri
         private GameObject m_ObjRotate;
         [SerializeField]
         private Transform m_bg;
-        private bool isBool = false;
+        private bool isPlaying = false;
         [SerializeField]
         private GameObject m_arrowMark;
 
@@ -32,14 +32,14 @@ namespace Assets.Scripts.SceneFri
         void OnMouseUpAsButton()
         {
            
-            if (isBool)
+            if (isPlaying)
             {
                 return;
             }
             m_Anima.Play("Take 001");
             SoundManages._InstanceSound.PlaySound("5-1");
-            isBool = true;
-            randKey = 1;
+            isPlaying = true;
+            Counts = 1;
             m_arrowMark.SetActive(false);
         }
 
@@ -48,28 +48,28 @@ namespace Assets.Scripts.SceneFri
             m_ObjRotate.transform.Rotate(Vector3.back*Time.deltaTime*720f,Space.Self);
             m_bg.Rotate(Vector3.back*Time.deltaTime*10f,Space.Self);
 
-            if (randKey == 1)
+            if (Counts == 1)
             {
                 if (m_Anima["Take 001"].normalizedTime > 0.5f)
                 {
                          SoundManages._InstanceSound.PlaySound("5-2");
-                    randKey++;
+                    Counts++;
                 }
             }
-            else if (randKey == 2)
+            else if (Counts == 2)
             {
                 if (m_Anima["Take 001"].normalizedTime > 0.98f)
                 {
                     
-                    isBool = false;
-                    randKey++;
+                    isPlaying = false;
+                    Counts++;
                 }
 
             }
-            else if (randKey == 3)
+            else if (Counts == 3)
             {
                 m_arrowMark.SetActive(true);
-                randKey++;
+                Counts++;
             }
         }
     }

@@ -19,7 +19,7 @@ namespace Assets.Scripts.SceneFri
         bool saveSec;
         [SerializeField]
         private Image shadeImage;
-        bool isBool;
+        bool isMuted;
         [SerializeField]
         private Sprite NewImage;
         [SerializeField]
@@ -86,11 +86,11 @@ namespace Assets.Scripts.SceneFri
             }
             else if (btn.name == m_Buttons[3].name)
             {
-                if (!isBool)
+                if (!isMuted)
                 {
                     SoundManages._InstanceSound.PlayVolume(0, 0);
                     m_Buttons[3].image.sprite = NewImage;
-                    isBool = true;
+                    isMuted = true;
                 }
                 else
                 {
@@ -98,7 +98,7 @@ namespace Assets.Scripts.SceneFri
 					float BcakEffCur = 0.65f;
                     SoundManages._InstanceSound.PlayVolume(BackMsic, BcakEffCur);
                     m_Buttons[3].image.sprite = OldImage;
-                    isBool = false;
+                    isMuted = false;
                 }
             }
             else if (btn.name == m_Buttons[4].name)

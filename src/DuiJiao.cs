@@ -7,7 +7,6 @@ using Vuforia;
 
 public class DuiJiao : MonoBehaviour {
 	void Start () {
-        GameObject camera = GameObject.Find("ARCamera"); //摄像机对象
         //初始化
         CameraDevice.Instance.SetFocusMode(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO);
     }

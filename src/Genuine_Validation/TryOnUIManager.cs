@@ -54,10 +54,7 @@ namespace Assets.Scripts.Genuine_Validation
 
         private void TrafficBtnsOnClick(Button btn)
         {
-            for (int a = 0; a < 10; a++)
-            {
-                TrafficIntenfaceChanged(1);
-            }
+            TrafficIntenfaceChanged(1);
             if (btn.name == m_Buttons[0].name)
             {
                 LoadModelClassSecond._InstanceL.LeaveCardEvent(1);

@@ -79,8 +79,7 @@ namespace Assets.Scripts.Main
             }
             else if (www.isDone)
             {
-                string data = www.text.ToString();
-                var data2 = data.Substring(1);
+                string data2 = www.text.Substring(1);
                 print("data2 == " + data2);
                 JsonData jarr = JsonMapper.ToObject(www.text);
                 print("jarr2 == " + jarr);
@@ -133,8 +132,7 @@ namespace Assets.Scripts.Main
             }
             else if (www.isDone)
             {
-                string data = www.text.ToString();
-                var data2 = data.Substring(1);
+                string data2 = www.text.Substring(1);
                 print("data2 == " + data2);
                 JsonData jarr = JsonMapper.ToObject(www.text);
                 print("jarr2 == " + jarr);

@@ -94,9 +94,7 @@ namespace Assets.Scripts.SceneFri
                 }
                 else
                 {
-					float BackMsic = 1.0f;
-					float BcakEffCur = 0.65f;
-                    SoundManages._InstanceSound.PlayVolume(BackMsic, BcakEffCur);
+                    SoundManages._InstanceSound.PlayVolume(1.0f, 0.65f);
                     m_Buttons[3].image.sprite = OldImage;
                     isMuted = false;
                 }
@@ -225,8 +223,7 @@ namespace Assets.Scripts.SceneFri
 
         void ToHide()
         {
-            bool _ToHide = PlayerPrefs.HasKey("_wosaiKey");
-            if (_ToHide)
+            if (PlayerPrefs.HasKey("_wosaiKey"))
             {
                 m_Hint.gameObject.SetActive(false);
             }

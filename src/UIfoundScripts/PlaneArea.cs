@@ -48,7 +48,7 @@ namespace Assets.Scripts.UIfoundScripts
         {
             // Needs an object named Canvas with a CanvasScaler, or this line throws.
             CanS = GameObject.Find("Canvas").gameObject.GetComponent<UnityEngine.UI.CanvasScaler>();
-            X_Sc = (float)Screen.width / CanS.referenceResolution.x;
+            X_Sc = Screen.width / CanS.referenceResolution.x;
         }
 
         void Awake()

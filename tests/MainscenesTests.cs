@@ -153,7 +153,7 @@ namespace Tests
             Assert.DoesNotContain("[error]", Log);
         }
 
-        /// <summary>StartAR without a matching key (Android with no key: StartAR_shows_loading_progress_and_loads_scene).</summary>
+        /// <summary>StartAR without a matching key (Android with no key is tested above).</summary>
         [Theory]
         [InlineData("Android", "WRONG", null, "SecScenes")]
         [InlineData("IPhonePlayer", null, null, "TryOnScenes")]
